@@ -1,0 +1,5 @@
+namespace Caramel {
+   public interface IDecorator<T> {
+      T Target { get; set; }
+   }
+}

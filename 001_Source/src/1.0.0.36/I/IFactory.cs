@@ -1,0 +1,5 @@
+namespace Caramel {
+   public interface IFactory<T> {
+      T Create();
+   }
+}

@@ -1,0 +1,5 @@
+namespace Caramel {
+   public interface ISource<T> {
+      T Value { get; set; }
+   }
+}

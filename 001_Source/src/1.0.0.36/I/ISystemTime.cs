@@ -1,0 +1,7 @@
+using System;
+
+namespace Caramel {
+   public interface ISystemTime {
+      DateTime Now { get; set; }
+   }
+}

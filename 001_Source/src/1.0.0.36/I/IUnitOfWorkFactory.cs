@@ -1,0 +1,7 @@
+namespace Caramel {
+   public interface IUnitOfWorkFactory {
+      IUnitOfWork Create(string name);
+
+      IUnitOfWork CreateReadOnly(string name);
+   }
+}

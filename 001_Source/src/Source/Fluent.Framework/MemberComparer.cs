@@ -1,0 +1,45 @@
+namespace Caramel
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq.Expressions;
+
+    /// <summary>
+    /// A higher-order equality comparer that uses Func and LambdaExpressions to compare entities.
+    /// </summary>
+    public class MemberComparer<T, TProperty> : IEqualityComparer<T>
+    {
+        #region Fields
+
+        private Func<T, TProperty> _selector;
+
+        #endregion Fields
+
+        #region Constructors
+
+        public MemberComparer(Func<T, TProperty> selector)
+        {
+            _selector = selector;
+        }
+
+        #endregion Constructors
+
+        #region Members of IEqualityComparer<T>
+
+        public bool Equals(T x, T y)
+        {
+            var value1 = _selector(x);
+            var value2 = _selector(y);
+
+            return value1.Equals(value2);
+        }
+
+        public int GetHashCode(T x)
+        {
+            var value = _selector(x);
+            return value.GetHashCode();
+        }
+
+        #endregion Members of IEqualityComparer<T>
+    }
+}

@@ -1,0 +1,9 @@
+namespace Caramel.Entities
+{
+    public interface INamedEntity
+    {
+        string Name { get; set; }
+
+        bool IsActive { get; set; }
+    }
+}

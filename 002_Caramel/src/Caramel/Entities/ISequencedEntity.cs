@@ -1,0 +1,7 @@
+namespace Caramel.Entities
+{
+    public interface ISequencedEntity
+    {
+        int Sequence { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Linq;
+using System.Linq.Expressions;
+
+namespace Caramel.Entities
+{
+    public static class SequencedEntityQueryableExtensions
+    {
+        public static IQueryable<ISequencedEntity> WhereNameIs<T>(this IQueryable<ISequencedEntity> queryable, string name)
+        {
+            return queryable.OrderBy(e => e.Sequence);
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Caramel.Entities
+{
+    public interface IImmutableEntity<TID> : IEntity<TID>, IImmutable
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Caramel.Entities
+{
+    public interface IMutableEntity<TID> : IEntity<TID>, IImmutableEntity<TID>, IMutable
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Caramel.Entities
+{
+    public interface INamedEntity<TID> : IMutableEntity<TID>, INamedEntity
+    {
+    }
+}
