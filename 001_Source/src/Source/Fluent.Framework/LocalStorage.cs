@@ -1,7 +1,7 @@
 namespace Caramel
 {
     using System;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     /// <summary>
     /// A static member which allows acces to the current local storage.

@@ -3,7 +3,7 @@ namespace Caramel
     using System;
     using System.Linq;
     using System.Linq.Expressions;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using Caramel.Linq;
 
     /// <summary>

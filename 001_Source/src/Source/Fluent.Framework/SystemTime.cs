@@ -1,7 +1,7 @@
 namespace Caramel
 {
     using System;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     public static class SystemTime
     {

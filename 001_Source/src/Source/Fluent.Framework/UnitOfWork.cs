@@ -2,7 +2,7 @@ namespace Caramel
 {
     using System;
     using System.Collections.Generic;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     /// <summary>
     /// <para>

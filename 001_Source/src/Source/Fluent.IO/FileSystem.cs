@@ -1,7 +1,7 @@
 namespace Caramel.IO
 {
     using System;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     /// <summary>
     /// Ambient property for the current FileSystem

@@ -4,7 +4,7 @@ namespace Caramel
     using System.ComponentModel;
     using System.Security.Principal;
     using System.Threading;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     /// <summary>
     /// Static member for accessing the current user.

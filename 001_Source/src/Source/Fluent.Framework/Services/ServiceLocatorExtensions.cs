@@ -1,6 +1,6 @@
 namespace Caramel
 {
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     /// <summary>
     /// Defines a set of extension methods for <see cref="IServiceLocator"/>.
