@@ -15,17 +15,22 @@ namespace Caramel.Example
 
         public void Register<T>(T service, string key = null)
         {
-            _services[typeof(T).FullName + "|" + key] = service;
+            _services[KeyOf(typeof(T), key)] = service;
         }
 
         protected override object DoGetInstance(Type serviceType, string key)
         {
-            return _services[serviceType.FullName + "|" + key];
+            return _services[KeyOf(serviceType, key)];
         }
 
         protected override IEnumerable<object> DoGetAllInstances(Type serviceType)
         {
             return _services.Values.Where(serviceType.IsInstanceOfType);
+        }
+
+        private static string KeyOf(Type serviceType, string key)
+        {
+            return serviceType.FullName + "|" + key;
         }
     }
 
