@@ -28,9 +28,13 @@ namespace Caramel.Tests
         {
         }
 
-        private class Step : ISequencedEntity
+        private class Step : ISequencedEntity, INamedEntity
         {
             public int Sequence { get; set; }
+
+            public string Name { get; set; }
+
+            public bool IsActive { get; set; }
         }
 
         [Fact]
@@ -41,6 +45,7 @@ namespace Caramel.Tests
             Assert.False(new Employee(1).Equals(new Contractor(1)));
             Assert.False(new Employee(1).Equals((object)null));
             Assert.Equal(1, ((IEntity)new Employee(1)).ID);
+            Assert.Single(new HashSet<Employee> { new Employee(1), new Employee(1) });
 
             var unsaved = new Employee(0);
             Assert.True(unsaved.Equals(unsaved));
@@ -91,8 +96,8 @@ namespace Caramel.Tests
             Assert.Equal(2, countries.WhereNameIs<Country<int>>("Peru").Count());
             Assert.Equal(1, countries.WhereNameIs<Country<int>>("Peru").WhereIsActive<Country<int>>().Count());
 
-            var steps = new[] { new Step { Sequence = 2 }, new Step { Sequence = 1 } }.AsQueryable();
-            Assert.Equal(new[] { 1, 2 }, steps.WhereNameIs<Step>("any").Select(s => s.Sequence));
+            IQueryable<ISequencedEntity> steps = new[] { new Step { Sequence = 3, Name = "b" }, new Step { Sequence = 2, Name = "a" }, new Step { Sequence = 1, Name = "b" } }.AsQueryable();
+            Assert.Equal(new[] { 1, 3 }, steps.WhereNameIs<Step>("b").Select(s => s.Sequence));
         }
     }
 }

@@ -73,6 +73,7 @@ namespace Caramel.Tests
             Assert.Equal(new[] { In("x", "f1.txt") }, directory.GetFiles(In("x"), "*", SearchOption.TopDirectoryOnly));
             Assert.Equal(Path.GetPathRoot(_folder), directory.GetDirectoryRoot(_folder));
             Assert.Single(directory.GetParent(In("x", "y")).GetDirectories("y", SearchOption.TopDirectoryOnly));
+            Assert.Null(directory.GetParent(Path.GetPathRoot(_folder)));
 
             directory.Move(In("x"), In("z"));
             Assert.True(File.Exists(In("z", "y", "f2.txt")));
@@ -96,6 +97,7 @@ namespace Caramel.Tests
             Assert.Empty(info.GetFiles("*.txt", SearchOption.TopDirectoryOnly));
             Assert.Single(sub.Parent.GetDirectories("sub", SearchOption.TopDirectoryOnly));
             Assert.NotEmpty(sub.Root.GetDirectories("*", SearchOption.TopDirectoryOnly));
+            Assert.Null(sub.Root.Parent);
 
             sub.MoveTo(In("moved"));
             Assert.True(File.Exists(In("moved", "f.txt")));

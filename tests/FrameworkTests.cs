@@ -81,6 +81,7 @@ namespace Caramel.Tests
 
             var words = new[] { "a", "b", "cc", "dd", "e" };
             Assert.Equal(new[] { "a", "cc" }, words.Distinct(w => w.Length));
+            Assert.Single(new[] { Tuple.Create(1, (string)null), Tuple.Create(2, (string)null) }.Distinct(t => t.Item2));
             Assert.Equal(new[] { "a", "cc" }, words.Distinct((x, y) => x.Length == y.Length));
         }
 

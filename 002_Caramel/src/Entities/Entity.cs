@@ -29,5 +29,13 @@ namespace Caramel.Entities
             return other.ID.Equals(ID) &&
                 other.GetType() == GetType();
         }
+
+        public override int GetHashCode()
+        {
+            if (EqualityComparer<TID>.Default.Equals(ID, default(TID)))
+                return base.GetHashCode();
+
+            return ID.GetHashCode();
+        }
     }
 }

@@ -31,13 +31,13 @@ namespace Caramel
             var value1 = _selector(x);
             var value2 = _selector(y);
 
-            return value1.Equals(value2);
+            return EqualityComparer<TProperty>.Default.Equals(value1, value2);
         }
 
         public int GetHashCode(T x)
         {
             var value = _selector(x);
-            return value.GetHashCode();
+            return EqualityComparer<TProperty>.Default.GetHashCode(value);
         }
 
         #endregion Members of IEqualityComparer<T>

@@ -45,7 +45,8 @@ namespace Caramel.IO
 
         public IDirectoryInfo GetParent(string path)
         {
-            return new WindowsDirectoryInfo(Directory.GetParent(path));
+            var parent = Directory.GetParent(path);
+            return parent == null ? null : new WindowsDirectoryInfo(parent);
         }
 
         public void Move(string sourceDirName, string destDirName)

@@ -48,7 +48,7 @@ namespace Caramel.IO
 
         public IDirectoryInfo Parent
         {
-            get { return new WindowsDirectoryInfo(_directoryInfo.Parent); }
+            get { return _directoryInfo.Parent == null ? null : new WindowsDirectoryInfo(_directoryInfo.Parent); }
         }
 
         public IDirectoryInfo Root

@@ -7,7 +7,7 @@ namespace Caramel.Entities
     {
         public static IQueryable<ISequencedEntity> WhereNameIs<T>(this IQueryable<ISequencedEntity> queryable, string name)
         {
-            return queryable.OrderBy(e => e.Sequence);
+            return queryable.Where(e => ((INamedEntity)e).Name == name).OrderBy(e => e.Sequence);
         }
     }
 }
