@@ -48,7 +48,11 @@ namespace Caramel.IO
 
         public IDirectoryInfo Parent
         {
-            get { return _directoryInfo.Parent == null ? null : new WindowsDirectoryInfo(_directoryInfo.Parent); }
+            get
+            {
+                var parent = _directoryInfo.Parent;
+                return parent == null ? null : new WindowsDirectoryInfo(parent);
+            }
         }
 
         public IDirectoryInfo Root
