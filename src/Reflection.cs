@@ -9,7 +9,7 @@ namespace Caramel
     /// <typeparam name="T">Type where the MemeberInfo will return the metadata for.</typeparam>
     public static class Reflection<T>
     {
-        #region Members of Member<T>
+        #region Methods
 
         /// <summary>
         /// Specialized method from returning a <see cref="FieldInfo">field</see>.
@@ -41,6 +41,6 @@ namespace Caramel
             return expression.GetMember();
         }
 
-        #endregion Members of Member<T>
+        #endregion Methods
     }
 }
