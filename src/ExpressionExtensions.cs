@@ -13,8 +13,7 @@ namespace Caramel
     {
         public static object Invoke<T>(this Expression<Action<T>> expression, T target)
         {
-            var body = expression.Body;
-            var call = body as MethodCallExpression;
+            var call = expression.Body as MethodCallExpression;
             var arguments = new List<object>();
 
             foreach (var argument in call.Arguments)
@@ -64,7 +63,7 @@ namespace Caramel
 
         public static MemberInfo GetMember(this LambdaExpression lambdaExpression)
         {
-            var expression = (Expression)lambdaExpression;
+            Expression expression = lambdaExpression;
             var done = false;
 
             while (!done)

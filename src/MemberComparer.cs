@@ -28,16 +28,12 @@ namespace Caramel
 
         public bool Equals(T x, T y)
         {
-            var value1 = _selector(x);
-            var value2 = _selector(y);
-
-            return EqualityComparer<TProperty>.Default.Equals(value1, value2);
+            return EqualityComparer<TProperty>.Default.Equals(_selector(x), _selector(y));
         }
 
         public int GetHashCode(T x)
         {
-            var value = _selector(x);
-            return EqualityComparer<TProperty>.Default.GetHashCode(value);
+            return EqualityComparer<TProperty>.Default.GetHashCode(_selector(x));
         }
 
         #endregion Members of IEqualityComparer<T>

@@ -32,12 +32,12 @@ namespace Caramel
         {
             get
             {
-                var r = ServiceLocator.Current.TryGetInstance<IRepository<T>>();
+                var repository = ServiceLocator.Current.TryGetInstance<IRepository<T>>();
 
-                if (r == null)
+                if (repository == null)
                     throw new NullReferenceException("Repository for type '{0}' could not be found.".FormatWith(typeof(T)));
 
-                return r;
+                return repository;
             }
         }
 

@@ -33,12 +33,12 @@ namespace Caramel.IO
 
         public IEnumerable<IDirectoryInfo> GetDirectories(string searchPattern, SearchOption searchOption)
         {
-            return _directoryInfo.GetDirectories(searchPattern, searchOption).Select(d => new WindowsDirectoryInfo(d)).Cast<IDirectoryInfo>();
+            return _directoryInfo.GetDirectories(searchPattern, searchOption).Select(d => new WindowsDirectoryInfo(d));
         }
 
         public IEnumerable<IFileInfo> GetFiles(string searchPattern, SearchOption searchOption)
         {
-            return _directoryInfo.GetFiles(searchPattern, searchOption).Select(f => new WindowsFileInfo(f)).Cast<IFileInfo>();
+            return _directoryInfo.GetFiles(searchPattern, searchOption).Select(f => new WindowsFileInfo(f));
         }
 
         public void MoveTo(string destDirName)
