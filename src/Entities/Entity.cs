@@ -13,6 +13,11 @@ namespace Caramel.Entities
             get { return ID; }
         }
 
+        private bool IsTransient
+        {
+            get { return EqualityComparer<TID>.Default.Equals(ID, default(TID)); }
+        }
+
         public override bool Equals(object obj)
         {
             return Equals(obj as Entity<TID>);
@@ -23,7 +28,7 @@ namespace Caramel.Entities
             if (other == null)
                 return false;
 
-            if (EqualityComparer<TID>.Default.Equals(other.ID, default(TID)))
+            if (other.IsTransient)
                 return ReferenceEquals(this, other);
 
             return other.ID.Equals(ID) &&
@@ -32,7 +37,7 @@ namespace Caramel.Entities
 
         public override int GetHashCode()
         {
-            if (EqualityComparer<TID>.Default.Equals(ID, default(TID)))
+            if (IsTransient)
                 return base.GetHashCode();
 
             return ID.GetHashCode();
